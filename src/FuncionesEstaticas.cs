@@ -77,7 +77,7 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// </summary>
         public static readonly bool IS_VER_QUERY = ConfigurationManager.AppSettings["isVerQuery"] != null ? Convert.ToBoolean(ConfigurationManager.AppSettings["isVerQuery"]) : false;
         public static readonly bool IS_PERSISTE_EN_XML = false;
-        public static readonly string RUTA_XML_CONEXIONES_KACTUS = "";
+        public static readonly string RUTA_XML_CONEXIONES_KACTUS = ConfigurationManager.AppSettings["rutaXmlConexionesKactus"] != null ? ConfigurationManager.AppSettings["rutaXmlConexionesKactus"] : "";
         public static readonly string RUTA_XML_CONEXIONES_SEVEN = ConfigurationManager.AppSettings["rutaXmlConexionesSeven"] != null ? ConfigurationManager.AppSettings["rutaXmlConexionesSeven"] : "";
         public static readonly string RUTA_XML_CONEXIONES_HOSVITAL = ConfigurationManager.AppSettings["rutaXmlConexionesHosvital"] != null ? ConfigurationManager.AppSettings["rutaXmlConexionesHosvital"] : "";
         public static readonly string ALIAS_POR_DEFECTO_KACTUS = ConfigurationManager.AppSettings["aliasPorDefectoKactus"] != null ? ConfigurationManager.AppSettings["aliasPorDefectoKactus"] : "";

@@ -28,11 +28,24 @@ namespace Ophelia.Server.Domain.Transversales.Helper.Tests
         }
 
         [Fact]
+        public void KactusPrefiereElAliasDelUsuario()
+        {
+            RequestMessage peticion = new RequestMessage() { Producto = "Kactus", Usuario = "ANA" };
+            Assert.Equal("Data Source = oracle; User Id = ana; Password = claveana;", FuncionesEstaticas.ObtenerCadenaConexion(new ResponseMessage(), peticion).CadenaConexion);
+            Assert.Equal("Oracle.ManagedDataAccess.Client", FuncionesEstaticas.ObtenerProvider(new ResponseMessage(), peticion).Provider);
+
+            ResponseMessage respuesta = FuncionesEstaticas.ObtenerCadenaConexion(new ResponseMessage(), Peticion("Kactus"));
+            Assert.True(respuesta.Status);
+            Assert.Equal("data source = servidor; initial catalog = nomina; user id = usuario; password = clave;", respuesta.CadenaConexion);
+            Assert.Equal(respuesta.CadenaConexion, FuncionesEstaticas.ObtenerCadenaConexionPorDefecto(new ResponseMessage(), Peticion("Kactus")).CadenaConexion);
+        }
+
+        [Fact]
         public void ObtenerCadenaConexionSinAliasOSinArchivo()
         {
             Assert.Equal(37, FuncionesEstaticas.ObtenerCadenaConexion(new ResponseMessage(), Peticion("Hosvital")).Error.CodigoError);
 
-            ResponseMessage respuesta = FuncionesEstaticas.ObtenerCadenaConexion(new ResponseMessage(), Peticion("Kactus"));
+            ResponseMessage respuesta = FuncionesEstaticas.ObtenerCadenaConexionExtendida(new ResponseMessage(), Peticion("Otro"));
             Assert.False(respuesta.Status);
             Assert.Equal(34, respuesta.Error.CodigoError);
         }
@@ -70,8 +83,10 @@ namespace Ophelia.Server.Domain.Transversales.Helper.Tests
             ResponseMessage respuesta = FuncionesEstaticas.ObtenerProviderPorDefecto(new ResponseMessage() { Provider = "previo" }, Peticion("Seven"));
             Assert.True(respuesta.Status);
             Assert.Equal("previo", respuesta.Provider);
-            Assert.Equal(34, FuncionesEstaticas.ObtenerProviderPorDefecto(new ResponseMessage(), Peticion("Kactus")).Error.CodigoError);
-            Assert.Null(FuncionesEstaticas.ObtenerNombreMotorKactus());
+            Assert.Equal("Oracle.ManagedDataAccess.Client", FuncionesEstaticas.ObtenerProviderPorDefecto(new ResponseMessage(), Peticion("Kactus")).Provider);
+            Assert.Equal("ORA", FuncionesEstaticas.ObtenerNombreMotorKactus());
+            Assert.Equal("System.Data.OleDb", FuncionesEstaticas.ObtenerProviderExtendido(new ResponseMessage(), Peticion("Kactus")).Provider);
+            Assert.Equal(34, FuncionesEstaticas.ObtenerProviderExtendido(new ResponseMessage(), Peticion("Otro")).Error.CodigoError);
         }
 
         [Fact]
@@ -80,6 +95,7 @@ namespace Ophelia.Server.Domain.Transversales.Helper.Tests
             Assert.Equal("Datos/ConexionesSeven.xml", FuncionesEstaticas.ObtenerRutaArchivoConexiones(Peticion("Seven")));
             Assert.Equal("Datos/ConexionesSeven.xml", FuncionesEstaticas.ObtenerRutaArchivoConexiones(Peticion("bpm")));
             Assert.Equal("Datos/ConexionesHosvital.xml", FuncionesEstaticas.ObtenerRutaArchivoConexiones(Peticion("Hosvital")));
+            Assert.Equal("Datos/ConexionesKactus.xml", FuncionesEstaticas.ObtenerRutaArchivoConexiones(Peticion("Kactus")));
             Assert.Equal("", FuncionesEstaticas.ObtenerRutaArchivoConexiones(Peticion("Otro")));
         }
     }
