@@ -247,13 +247,12 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         public static ResponseMessage GrabarError(ResponseMessage pResponseMessage, int pNumeroError, string pLugarError)
         {
             // The error catalog is read from the XML file on every call; nothing is cached.
-            CodigoError codigo = new CodigoError();
+            CodigoError codigo = null;
             List<CodigoError> oResult = Deserializar<List<CodigoError>>(RUTA_XML_ERRORES);
             if (oResult != null && oResult.Count > 0)
                 codigo = (from x in oResult where x.Codigo == pNumeroError select x).FirstOrDefault();
-            // If the catalog has no entry for the code, FirstOrDefault leaves codigo null. If the
-            // catalog is empty or unreadable, codigo stays the blank instance created above and is
-            // treated as found.
+            // codigo stays null when the catalog has no entry for the code, or is empty or
+            // missing; the generic fallback below answers then.
             if (codigo != null)
             {
                 if (IS_PERSISTE_ERROR)
@@ -338,12 +337,11 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <returns></returns>
         private static CodigoError ObtenerCodigoError(int pNumeroError)
         {
-            CodigoError codigo = new CodigoError();
+            CodigoError codigo = null;
             List<CodigoError> oResult = Deserializar<List<CodigoError>>(RUTA_XML_ERRORES);
             if (oResult != null && oResult.Count > 0)
                 codigo = (from x in oResult where x.Codigo == pNumeroError select x).FirstOrDefault();
-            // A null here means the catalog had entries but none matched. An empty or missing
-            // catalog keeps the blank instance, whose Codigo is 0.
+            // A null here means no catalog entry matched, or the catalog is empty or missing.
             if (codigo == null)
             {
                 codigo = new CodigoError();
