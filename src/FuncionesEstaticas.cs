@@ -290,7 +290,7 @@ namespace Ophelia.Server.Domain.Transversales.Helper
             LoggingInFile(pMensajeError, Environment.MachineName, FuncionesEstaticas.ObtenerIP(), pLugarError);
             // Status is true only when pTipoError is exactly "I". Every other type, including
             // null, gives false.
-            return new ResponseMessage() { Action = string.Empty, Status = pTipoError == "I" ? true : false, Error = new ErrorHandler() { TipoError = pTipoError, MensajeError = pMensajeError, CodigoError = pNumeroError } };
+            return new ResponseMessage() { Action = string.Empty, Status = pTipoError == "I", Error = new ErrorHandler() { TipoError = pTipoError, MensajeError = pMensajeError, CodigoError = pNumeroError } };
         }
 
         /// <summary>
@@ -305,10 +305,9 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <returns></returns>
         public static ResponseMessage GrabarError(ResponseMessage pResponseMessage, int pNumeroError, Exception pExcepcion)
         {
-            CodigoError codigo = new CodigoError();
             // ObtenerCodigoError never returns null. An unknown code comes back as a synthetic
             // entry with Codigo 999.
-            codigo = ObtenerCodigoError(pNumeroError);
+            CodigoError codigo = ObtenerCodigoError(pNumeroError);
             // Logging here needs both ACTIVARlOG set to "S" and IS_PERSISTE_ERROR set to true.
             if (ACTIVARlOG == "S")
             {
@@ -628,7 +627,7 @@ namespace Ophelia.Server.Domain.Transversales.Helper
                     {
                         // Kactus takes its provider from the initial-parameters alias, not from
                         // the user or default alias.
-                        Conexion conexion = (from x in conexiones where !string.IsNullOrEmpty(x.Alias) && x.Alias.Equals(ALIAS_CONEXION_PARAMETROS_INICIAL, StringComparison.OrdinalIgnoreCase) select x).FirstOrDefault(); ;
+                        Conexion conexion = (from x in conexiones where !string.IsNullOrEmpty(x.Alias) && x.Alias.Equals(ALIAS_CONEXION_PARAMETROS_INICIAL, StringComparison.OrdinalIgnoreCase) select x).FirstOrDefault();
                         if (conexion != null)
                             pResponseMessage.Provider = conexion.DriverId;
                         else
@@ -753,7 +752,7 @@ namespace Ophelia.Server.Domain.Transversales.Helper
             List<Conexion> conexiones = Deserializar<List<Conexion>>(RUTA_XML_CONEXIONES_KACTUS);
             if (conexiones != null && conexiones.Count > 0)
             {
-                Conexion conexion = (from x in conexiones where !string.IsNullOrEmpty(x.Alias) && x.Alias.Equals(ALIAS_CONEXION_PARAMETROS_INICIAL, StringComparison.OrdinalIgnoreCase) select x).FirstOrDefault(); ;
+                Conexion conexion = (from x in conexiones where !string.IsNullOrEmpty(x.Alias) && x.Alias.Equals(ALIAS_CONEXION_PARAMETROS_INICIAL, StringComparison.OrdinalIgnoreCase) select x).FirstOrDefault();
                 if (conexion != null)
                     nombreProvider = conexion.DriverId != "System.Data.SqlClient" ? "ORA" : "SQL";
             }
@@ -1097,7 +1096,6 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <param name="nombreServicio"></param>
         public static void GuardarRespServicios(object[] resp, string nombreServicio)
         {
-            ErrorHandler errorHandler = new ErrorHandler();
             string log = string.Empty;
             // The responses are concatenated with their index. For example, two items give "
             // Parametros Respuesta 0: a Parametros Respuesta 1: b".
