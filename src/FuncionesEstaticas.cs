@@ -830,8 +830,8 @@ namespace Ophelia.Server.Domain.Transversales.Helper
                 // The JSON must contain a RestAction property. If it is missing, the dynamic
                 // access throws at runtime.
                 dynamic request = JsonConvert.DeserializeObject(queryInfo);
-                RestAction actionResturn = JsonConvert.DeserializeObject<RestAction>(request.RestAction.ToString());
-                return actionResturn.ActionResult;
+                RestAction restAction = JsonConvert.DeserializeObject<RestAction>(request.RestAction.ToString());
+                return restAction.ActionResult;
             }
             return string.Empty;
         }
@@ -883,8 +883,8 @@ namespace Ophelia.Server.Domain.Transversales.Helper
                 XmlSerializer x = new XmlSerializer(objeto.GetType());
                 mutex.WaitOne();
                 // false means the file is overwritten, not appended to.
-                using (StreamWriter csvWriter = new StreamWriter(pathXML, false))
-                    x.Serialize(csvWriter, objeto);
+                using (StreamWriter xmlWriter = new StreamWriter(pathXML, false))
+                    x.Serialize(xmlWriter, objeto);
             }
             finally
             {
@@ -1197,30 +1197,30 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <returns></returns>
         public static string ObtenerNombreTablaExtendida(string producto)
         {
-            string metado = "";
+            string nombreTabla = "";
             switch (producto.ToUpper())
             {
                 case "SEVEN":
-                    metado = "OP_RUTIE";
+                    nombreTabla = "OP_RUTIE";
                     break;
 
                 case "KACTUS":
-                    metado = "OP_RUTIE";
+                    nombreTabla = "OP_RUTIE";
                     break;
 
                 case "HOSVITAL":
-                    metado = "";
+                    nombreTabla = "";
                     break;
 
                 case "BPM":
-                    metado = "OP_RUTIE";
+                    nombreTabla = "OP_RUTIE";
                     break;
 
                 default:
-                    metado = "";
+                    nombreTabla = "";
                     break;
             }
-            return metado;
+            return nombreTabla;
         }
 
         /// <summary>
@@ -1230,30 +1230,30 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <returns></returns>
         public static string ObtenerNombreTablaItem(string producto)
         {
-            string metado = "";
+            string nombreTabla = "";
             switch (producto.ToUpper())
             {
                 case "SEVEN":
-                    metado = "GN_ITEMS";
+                    nombreTabla = "GN_ITEMS";
                     break;
 
                 case "KACTUS":
-                    metado = "OP_ITEMS";
+                    nombreTabla = "OP_ITEMS";
                     break;
 
                 case "HOSVITAL":
-                    metado = "";
+                    nombreTabla = "";
                     break;
 
                 case "BPM":
-                    metado = "GN_ITEMS";
+                    nombreTabla = "GN_ITEMS";
                     break;
 
                 default:
-                    metado = "";
+                    nombreTabla = "";
                     break;
             }
-            return metado;
+            return nombreTabla;
         }
 
         /// <summary>
@@ -1263,30 +1263,30 @@ namespace Ophelia.Server.Domain.Transversales.Helper
         /// <returns></returns>
         public static string ObtenerNombreTablaTitem(string producto)
         {
-            string metado = "";
+            string nombreTabla = "";
             switch (producto.ToUpper())
             {
                 case "SEVEN":
-                    metado = "GN_TITEM";
+                    nombreTabla = "GN_TITEM";
                     break;
 
                 case "KACTUS":
-                    metado = "OP_TITEM";
+                    nombreTabla = "OP_TITEM";
                     break;
 
                 case "HOSVITAL":
-                    metado = "";
+                    nombreTabla = "";
                     break;
 
                 case "BPM":
-                    metado = "GN_TITEM";
+                    nombreTabla = "GN_TITEM";
                     break;
 
                 default:
-                    metado = "";
+                    nombreTabla = "";
                     break;
             }
-            return metado;
+            return nombreTabla;
         }
 
         public static void ReadWriteStream(Stream readStream, Stream writeStream)
